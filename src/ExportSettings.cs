@@ -1,7 +1,6 @@
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Structures;
-using CECommon.Upgrade;
 using System;
 using System.ComponentModel;
 using System.Text;
