@@ -26,11 +26,7 @@ namespace CECommon
         /// </summary>
         public void LoadFromXml(System.Xml.XmlNode parent, bool optional, string name)
         {
-            System.Xml.XmlNode xn = parent?.SelectSingleNode(name);
-            if (xn == null && !optional)
-            {
-                throw new System.Xml.XmlException($"Setting {name} is missing");
-            }
+            System.Xml.XmlNode xn = CECommon.SettingsLoader.LoadNode(parent, name, optional);
             FieldLinks.Clear();
             if (xn != null)
             {

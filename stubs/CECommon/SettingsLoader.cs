@@ -7,17 +7,22 @@ namespace CECommon
     public static class SettingsLoader
     {
         /// <summary>
-        /// The text of the child element name of parent; where it or parent is missing, null when
-        /// optional, else an exception.
+        /// The child element name of parent; where it or parent is missing, null when optional,
+        /// else an exception.
         /// </summary>
-        public static string LoadString(System.Xml.XmlNode parent, string name, bool optional)
+        public static System.Xml.XmlNode LoadNode(System.Xml.XmlNode parent, string name, bool optional)
         {
             System.Xml.XmlNode xn = parent?.SelectSingleNode(name);
             if (xn == null && !optional)
             {
                 throw new System.Xml.XmlException($"Setting {name} is missing");
             }
-            return xn?.InnerText;
+            return xn;
+        }
+
+        public static string LoadString(System.Xml.XmlNode parent, string name, bool optional)
+        {
+            return LoadNode(parent, name, optional)?.InnerText;
         }
 
         public static bool LoadBoolean(System.Xml.XmlNode parent, string name, bool optional)

@@ -12,10 +12,15 @@ namespace CEConnectorGeneral.Tests
     /// </summary>
     public class ExportSettingsTests
     {
-        private static ExportSettings SaveAndLoad(ExportSettings settings)
+        private static System.Xml.XmlDocument Save(ExportSettings settings)
         {
             System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
             xml.AppendChild(settings.SaveToXml(xml));
+            return xml;
+        }
+
+        private static ExportSettings Load(System.Xml.XmlDocument xml)
+        {
             return (ExportSettings)new ExportSettings().LoadFromXml(xml.DocumentElement, false);
         }
 
@@ -75,7 +80,7 @@ namespace CEConnectorGeneral.Tests
             xmlSettings.IsXslEnabled = true;
             xmlSettings.XslFileName = "/data/invoice.xsl";
 
-            ExportSettings loaded = SaveAndLoad(settings);
+            ExportSettings loaded = Load(Save(settings));
 
             Assert.Equal("Invoices", loaded.Name);
             Assert.Equal(Encoding.Unicode.EncodingName, loaded.FileEncoding);
@@ -100,11 +105,10 @@ namespace CEConnectorGeneral.Tests
             text.IsAppendToExistingFile = true;
             text.IsTableSeparation = true;
             text.Separator = ";";
-            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
-            xml.AppendChild(settings.SaveToXml(xml));
+            System.Xml.XmlDocument xml = Save(settings);
             xml.DocumentElement.SelectSingleNode("ExportFormatSettings/FileExtension").InnerText = "txt";
 
-            ExportTypeSettingsText loadedText = Assert.IsType<ExportTypeSettingsText>(((ExportSettings)new ExportSettings().LoadFromXml(xml.DocumentElement, false)).ExportTypeSettings);
+            ExportTypeSettingsText loadedText = Assert.IsType<ExportTypeSettingsText>(Load(xml).ExportTypeSettings);
 
             Assert.True(loadedText.IsIncludeHeaderRow);
             Assert.True(loadedText.IsIncludeFieldNames);
